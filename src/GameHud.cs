@@ -384,6 +384,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
         }
         else
         {
+            failReasonIndex = 0;
             currentState = ParkingState.End;
 
             alertColiders.SetActive(false);

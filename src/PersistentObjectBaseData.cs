@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PersistentObjectBaseData
+{
+    public int diamonds;
+    public bool analyticsUserType;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIDynamicTable : MonoBehaviour
+{
+    public List<GameObject> elementsList = new List<GameObject>();
+}
