@@ -1,7 +1,6 @@
 // The engine's part of the game: builds the scene the scripts expect, runs frames and delivers
 // presses, from one typed command a line.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;

@@ -13,7 +13,8 @@ public class GameTests
 {
     public GameTests()
     {
-        Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Application.persistentDataPath = AppContext.BaseDirectory;
+        File.Delete(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.json"));
         Application.isMobilePlatform = true;
         GlobalAdManager.Instance.videoReady = true;
         BillingManager.Instance.paid = false;
