@@ -205,21 +205,20 @@ public class GameHud : CustomUnitySingleton<GameHud>
     {
         AnalyticsManager.Instance.levelEvent("LevelContinueWithCurrency");
 
-        // One diamond per continue; with none the store opens instead. Either way the panel
-        // closes.
+        // One diamond per continue, and the panel closes; with none the store opens over it.
         if (DataManager.Instance.persistentObject.diamonds > 0)
         {
             DataManager.Instance.persistentObject.diamonds--;
-            AnalyticsManager.Instance.levelEvent("LevelContinueWithCurrency_NoFunds");
             continueLevelFromFail();
             Time.timeScale = 1;
             Time.fixedDeltaTime = 0.02F;
+            hitContinuePanel.SetActive(false);
         }
         else
         {
+            AnalyticsManager.Instance.levelEvent("LevelContinueWithCurrency_NoFunds");
             UserInterface.Instance.goToPanel(UserInterface.Instance.storePanel);
         }
-        hitContinuePanel.SetActive(false);
     }
 
     public void clickContinueForFree()

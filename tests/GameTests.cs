@@ -119,6 +119,8 @@ public class GameTests
 
         Run("crash", "press Continue1");
         Assert.True(Shown("Store"));
+        Run("press StoreBack");
+        Assert.True(Shown("HitContinue"));
     }
 
     [Fact]
