@@ -278,7 +278,7 @@ public static class Program
         hud.gameContainer = Make("GameWorld", root, false);
         hud.alertColiders = Make("AlertColliders", hud.gameContainer, false);
         container.maps = Many("Map", hud.gameContainer, 2);
-        container.levels = new LevelClass[DataManager.globablTotalLevels];
+        container.levels = new LevelClass[DataManager.globalTotalLevels];
         for (int i = 0; i < container.levels.Length; i++)
         {
             LevelClass level = container.levels[i] = Add<LevelClass>("Level" + (i + 1), container.maps[i / 12]);

@@ -8,7 +8,7 @@ public class DataManager : BaseDataManager
     /// <summary>
     /// Must equal globalMaxPacks * levelsPerPack (4 * 6); the saved arrays are sized from it.
     /// </summary>
-    public const int globablTotalLevels = 24;
+    public const int globalTotalLevels = 24;
 
     internal bool isMenuActive;
     internal bool isMoreGamesActive;

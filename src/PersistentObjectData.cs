@@ -11,8 +11,8 @@ public class PersistentObjectData : PersistentObjectBaseData
     /// <summary>
     /// The extra slot takes the unlock written when the final level is completed.
     /// </summary>
-    public bool[] unlockLevels = new bool[DataManager.globablTotalLevels + 1];
-    public int[] starsLevels = new int[DataManager.globablTotalLevels + 1];
+    public bool[] unlockLevels = new bool[DataManager.globalTotalLevels + 1];
+    public int[] starsLevels = new int[DataManager.globalTotalLevels + 1];
 
     public int steerPosition = 1;
     public float steerSensitivity = 0.5f;
@@ -23,8 +23,8 @@ public class PersistentObjectData : PersistentObjectBaseData
     /// </summary>
     public void resetProgress()
     {
-        unlockLevels = new bool[DataManager.globablTotalLevels + 1];
-        starsLevels = new int[DataManager.globablTotalLevels + 1];
+        unlockLevels = new bool[DataManager.globalTotalLevels + 1];
+        starsLevels = new int[DataManager.globalTotalLevels + 1];
         boughtCars = new bool[30];
     }
 
