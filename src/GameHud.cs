@@ -29,7 +29,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
     public GameObject tutorialPanel;
     public GameObject failPanel;
     public GameObject completePanel;
-    private bool tutorialone = false;
+    private bool tutorialShown = false;
     public GameObject[] starsObjects;
 
     public UnityEngine.UI.Text timeLabel;
@@ -95,13 +95,13 @@ public class GameHud : CustomUnitySingleton<GameHud>
         }
 
         // The tutorial shows at most once per HUD instance, and only on the first level.
-        if(tutorialone == false)
+        if(tutorialShown == false)
         {
 
         if (DataManager.Instance.currentLevelNormal < 1)
         {
             tutorialPanel.SetActive(true);
-            tutorialone = true;
+            tutorialShown = true;
         }
         
         }
