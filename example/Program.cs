@@ -35,7 +35,7 @@ public static class Program
             return;
         }
         GameObject target = words.Length > 1 ? Find(words[1]) : root;
-        PlayerCar car = CustomUnitySingleton<PlayerCar>.Instance;
+        PlayerCar car = PlayerCar.Instance;
         if (target == null && (words[0] == "press" || words[0] == "show"))
         {
             Console.WriteLine("no active " + words[1]);

@@ -9,7 +9,7 @@ public class GameController : CustomUnitySingleton<GameController>
     /// </summary>
     public void initialize()
     {
-        PlayerCar car = CustomUnitySingleton<PlayerCar>.Instance;
+        PlayerCar car = PlayerCar.Instance;
         engineOn = true;
         car.isEngineOn = true;
         for (int i = 0; i < car.models.Length; i++)

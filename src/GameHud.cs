@@ -240,8 +240,8 @@ public class GameHud : CustomUnitySingleton<GameHud>
         // The body stays kinematic for 0.1 s after the teleport, then faces the spot and physics
         // resumes.
         yield return new WaitForSeconds(0.1f);
-        CustomUnitySingleton<PlayerCar>.Instance.transform.LookAt(LevelContainer.Instance.currentLevel.currentSpot.transform.position);
-        CustomUnitySingleton<PlayerCar>.Instance.GetComponent<Rigidbody>().isKinematic = false;
+        PlayerCar.Instance.transform.LookAt(LevelContainer.Instance.currentLevel.currentSpot.transform.position);
+        PlayerCar.Instance.GetComponent<Rigidbody>().isKinematic = false;
     }
 
     public void continueLevelFromFail()
@@ -254,10 +254,10 @@ public class GameHud : CustomUnitySingleton<GameHud>
         // Crash: step back one spot and place the car there.
         if (failReasonIndex == 0)
         {
-            CustomUnitySingleton<PlayerCar>.Instance.GetComponent<AudioSource>().Play();
+            PlayerCar.Instance.GetComponent<AudioSource>().Play();
             LevelContainer.Instance.currentLevel.currentSpotIndex--;
-            CustomUnitySingleton<PlayerCar>.Instance.transform.position = LevelContainer.Instance.currentLevel.currentSpot.transform.position;
-            CustomUnitySingleton<PlayerCar>.Instance.GetComponent<Rigidbody>().isKinematic = true;
+            PlayerCar.Instance.transform.position = LevelContainer.Instance.currentLevel.currentSpot.transform.position;
+            PlayerCar.Instance.GetComponent<Rigidbody>().isKinematic = true;
             StartCoroutine(lookAtCheckpoint());
         }
 
@@ -270,7 +270,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
     public void winGame()
     {
-        CustomUnitySingleton<PlayerCar>.Instance.animRewind();
+        PlayerCar.Instance.animRewind();
         currentState = ParkingState.End;
         // Stars are saved from the elapsed time at the moment of winning.
         DataManager.Instance.levelComplete(finalStars);
@@ -286,13 +286,13 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
     public void restartClick()
     {
-        CustomUnitySingleton<PlayerCar>.Instance.engineParticlesOff();
+        PlayerCar.Instance.engineParticlesOff();
         Time.timeScale = 1;
         Time.fixedDeltaTime = 0.02F;
         CrossPlatformInputManager.SetAxis("Vertical", -1);
         freezePosition();
         
-        CustomUnitySingleton<PlayerCar>.Instance.animRewind();
+        PlayerCar.Instance.animRewind();
         UserInterface.Instance.changeScreen(ScreenName.Game, null, () =>
         {
             GlobalAdManager.Instance.showInterstitial(1, "game_restart");
@@ -369,7 +369,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
     {
         Time.timeScale = 0.2f;
         Time.fixedDeltaTime = 0.002F;
-        CustomUnitySingleton<PlayerCar>.Instance.isEngineOn = false;
+        PlayerCar.Instance.isEngineOn = false;
         // At spot index 0 or below the fail panel opens directly with reason 0; otherwise a
         // continue is offered.
         if (LevelContainer.Instance.currentLevel.currentSpotIndex <= 0)

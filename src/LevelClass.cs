@@ -28,12 +28,12 @@ public class LevelClass : MonoBehaviour
         currentSpotIndex = 0;
         isParking = false;
         parkedTime = 0;
-        CustomUnitySingleton<PlayerCar>.Instance.transform.position = transform.position;
+        PlayerCar.Instance.transform.position = transform.position;
     }
 
     public void mUpdate()
     {
-        bool onSpot = Vector3.Distance(CustomUnitySingleton<PlayerCar>.Instance.transform.position, currentSpot.transform.position) <= spotRadius;
+        bool onSpot = Vector3.Distance(PlayerCar.Instance.transform.position, currentSpot.transform.position) <= spotRadius;
 
         if (currentSpotIndex < spots.Length - 1)
         {

@@ -60,7 +60,7 @@ public class GameTests
         StartLevel(1);
         Run("wait 5", "drive", "drive", "drive", "wait 1");
         Assert.True(LevelContainer.Instance.currentLevel.isParking);
-        CustomUnitySingleton<PlayerCar>.Instance.transform.position = Vector3.zero;
+        PlayerCar.Instance.transform.position = Vector3.zero;
         Run("wait 1.5", "drive", "wait 1");
         Assert.False(Shown("CompletePanel"));
         Run("wait 1.1");
@@ -115,7 +115,7 @@ public class GameTests
         Run("press Continue1");
         Assert.Equal(0, Data.persistentObject.diamonds);
         Assert.InRange(Hud.levelTime, 2, 2.1f);
-        Assert.Equal(Program.Find("Level1Spot1").transform.position, CustomUnitySingleton<PlayerCar>.Instance.transform.position);
+        Assert.Equal(Program.Find("Level1Spot1").transform.position, PlayerCar.Instance.transform.position);
 
         Run("crash", "press Continue1");
         Assert.True(Shown("Store"));
@@ -237,7 +237,7 @@ public class GameTests
     {
         StartLevel(1);
         Run("press Siren");
-        AudioSource siren = CustomUnitySingleton<PlayerCar>.Instance.GetComponent<AudioSource>();
+        AudioSource siren = PlayerCar.Instance.GetComponent<AudioSource>();
         Assert.True(siren.isPlaying && siren.loop);
         LensFlare red = Program.Find("RedFlare").GetComponent<LensFlare>();
         LensFlare blue = Program.Find("BlueFlare").GetComponent<LensFlare>();
