@@ -76,7 +76,7 @@ public class DataManager : BaseDataManager
                     totalStarsInt += persistentObject.starsLevels[i];
                 }
             }
-            return (decimal)totalStarsInt;
+            return totalStarsInt;
         }
     }
 

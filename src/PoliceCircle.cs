@@ -6,7 +6,7 @@ public class PoliceCircle : MonoBehaviour {
     private float timer;
     private float animationValue;
     public float animSpeed = 1;
-    Vector3 scale = new Vector3(0, 0, 0);
+    Vector3 scale = Vector3.zero;
 
     // Use this for initialization
     void Start () {
